@@ -179,7 +179,7 @@ namespace Unity.Reflect
                 host = await projectServerClient.GetRemoteHost(user, this.serverId).ConfigureAwait(false);
             }
 
-            var project = new UnityProject(host, this.projectId);
+            var project = new UnityProject(host, this.projectId, string.Empty);
             
             return (user, project);
         }

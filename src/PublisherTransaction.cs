@@ -9,7 +9,7 @@ using Unity.Reflect.Model;
 using Unity.Reflect.Services;
 using Unity.Reflect.Services.Client;
 using Unity.Reflect.Utils;
-using Unity.Reflect.Utils.GrpcUtils;
+using static Unity.Reflect.Utils.GrpcUtils;
 
 namespace Unity.Reflect
 {

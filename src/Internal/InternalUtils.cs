@@ -57,7 +57,7 @@ namespace Unity.Reflect.Internal
             return proto.MD5Hash().ToString();
         }
 
-        public static string NotNullString(string value)
+        public static string NotNullString(this string value)
         {
             return value ?? string.Empty;
         }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Unity.Reflect.Data;
 using Unity.Reflect.Internal;
-using Unity.Reflect.Services.Asset;
+using static Unity.Reflect.Services.Asset;
 
 namespace Unity.Reflect.Model
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using Unity.Reflect.Data;
 using Unity.Reflect.Internal;
 using System.Collections.Generic;
-using Unity.Reflect.Services.Asset;
+using static Unity.Reflect.Services.Asset;
 
 namespace Unity.Reflect.Model
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Unity.Reflect.Data;
 using Unity.Reflect.Internal;
-using Unity.Reflect.Services.Asset;
+using static Unity.Reflect.Services.Asset;
 
 namespace Unity.Reflect.Model
 {

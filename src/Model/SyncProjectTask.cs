@@ -2,7 +2,7 @@ using System;
 using Unity.Reflect.Data;
 using System.Collections.Generic;
 using Unity.Reflect.Internal;
-using Unity.Reflect.Services.Asset;
+using static Unity.Reflect.Services.Asset;
 using System.Linq;
 
 namespace Unity.Reflect.Model

@@ -1,6 +1,6 @@
 using Unity.Reflect.Data;
 using Unity.Reflect.Internal;
-using Unity.Reflect.Services.Asset;
+using static Unity.Reflect.Services.Asset;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -105,7 +105,7 @@ namespace Unity.Reflect.Services {
       // position to the enums and messages declared in the descriptor data, so their order must
       // not change independently.
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { global::Unity.Reflect.Model.IdReflection.Descriptor, global::Unity.Reflect.Model.ManifestReflection.Descriptor, global::Unity.Reflect.Model.ObjectReflection.Descriptor, global::Unity.Reflect.Model.AssetReflection.Descriptor, },
+          new pbr::FileDescriptor[] { global::Unity.Reflect.Model.IdReflection.Descriptor, global::Unity.Reflect.Model.ManifestReflection.Descriptor, global::Unity.Reflect.Model.ObjectReflection.Descriptor, global::Unity.Reflect.Services.AssetReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::Unity.Reflect.Services.UnitConversion), typeof(global::Unity.Reflect.Services.AxisConversion), typeof(global::Unity.Reflect.Services.Observable), typeof(global::Unity.Reflect.Services.TransactionStatus), }, null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::Unity.Reflect.Services.SourceAssetInfo), global::Unity.Reflect.Services.SourceAssetInfo.Parser, new[]{ "Hash", "AssetTypeDeprecated", "AssetTypeIndex" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Unity.Reflect.Services.SendSourceAssetInfoRequest), global::Unity.Reflect.Services.SendSourceAssetInfoRequest.Parser, new[]{ "AssetId", "AssetInfo" }, null, null, null, null),

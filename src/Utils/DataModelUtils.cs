@@ -1,3 +1,4 @@
+using Google.Protobuf;
 using Unity.Reflect.Data;
 using Unity.Reflect.Internal;
 using Unity.Reflect.IO;

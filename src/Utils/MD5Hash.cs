@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
+using Google.Protobuf;
 using System.Linq;
 
 namespace Unity.Reflect.Utils

@@ -17,7 +17,7 @@ using Unity.Reflect.Services.Client;
 using Unity.Reflect.Services.Models;
 using Unity.Reflect.Source.Utils.Errors;
 using Unity.Reflect.Utils;
-using Unity.Reflect.Utils.RetryPolicy;
+using static Unity.Reflect.Utils.RetryPolicy;
 using MessageExtensions = Google.Protobuf.MessageExtensions;
 
 namespace Unity.Reflect.Services.Client

@@ -104,38 +104,38 @@ namespace Unity.Reflect.Services.Client.Player
         /// continuation needs can deadlock.
         /// </summary>
         [Obsolete]
-        public ManifestAsset GetManifest(string sourceId)
+        public Reflect.ManifestAsset GetManifest(string sourceId)
         {
             return GetManifestAsync(sourceId).Result;
         }
 
         [Obsolete]
-        public IEnumerable<ManifestAsset> GetManifests()
+        public IEnumerable<Reflect.ManifestAsset> GetManifests()
         {
             return GetManifestsAsync(CancellationToken.None).Result;
         }
 
-        public Task<IEnumerable<ManifestAsset>> GetManifestsAsync()
+        public Task<IEnumerable<Reflect.ManifestAsset>> GetManifestsAsync()
         {
             return GetManifestsAsync(CancellationToken.None);
         }
 
-        public Task<IEnumerable<ManifestAsset>> GetManifestsAsync(CancellationToken cancellationToken)
+        public Task<IEnumerable<Reflect.ManifestAsset>> GetManifestsAsync(CancellationToken cancellationToken)
         {
             return GetManifestsAsync(new GetManifestOptions(), cancellationToken);
         }
 
-        public Task<ManifestAsset> GetManifestAsync(string sourceId)
+        public Task<Reflect.ManifestAsset> GetManifestAsync(string sourceId)
         {
             return GetManifestAsync(sourceId, new GetManifestOptions());
         }
 
-        public Task<ManifestAsset> GetManifestAsync(string sourceId, GetManifestOptions options)
+        public Task<Reflect.ManifestAsset> GetManifestAsync(string sourceId, GetManifestOptions options)
         {
             return GetManifestAsync(sourceId, options, CancellationToken.None);
         }
 
-        public async Task<IEnumerable<ManifestAsset>> GetManifestsAsync(GetManifestOptions options, CancellationToken cancellationToken)
+        public async Task<IEnumerable<Reflect.ManifestAsset>> GetManifestsAsync(GetManifestOptions options, CancellationToken cancellationToken)
         {
             await VerifyConnection().ConfigureAwait(false);
             var projectId = m_Project.ProjectId;
@@ -154,7 +154,7 @@ namespace Unity.Reflect.Services.Client.Player
             }
         }
 
-        async Task<ManifestAsset> GetManifestAsync(string sourceId, GetManifestOptions options, CancellationToken cancellationToken)
+        async Task<Reflect.ManifestAsset> GetManifestAsync(string sourceId, GetManifestOptions options, CancellationToken cancellationToken)
         {
             await VerifyConnection().ConfigureAwait(false);
             var manifestData = new ManifestData
@@ -189,7 +189,7 @@ namespace Unity.Reflect.Services.Client.Player
                 var manifestDelta = new ManifestDeltaResponse();
                 manifestDelta.MergeFrom(content);
                 manifestData.ApplyDelta(manifestDelta);
-                return new ManifestAsset(sourceId, Data.SyncManifest.FromData(manifestData));
+                return new Reflect.ManifestAsset(sourceId, Data.SyncManifest.FromData(manifestData));
             }
         }
 
