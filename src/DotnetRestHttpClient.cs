@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System;
+using System.IO;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -40,10 +41,18 @@ namespace Unity.Reflect
         }
 
         /// <inheritdoc/>
-        public Task<HttpResponseMessage> DownloadFileToDisk(HttpRequestMessage httpRequestMessage, string path, CancellationToken cancellationToken)
+        public async Task<HttpResponseMessage> DownloadFileToDisk(HttpRequestMessage httpRequestMessage, string path, CancellationToken cancellationToken)
         {
-            // Calling this always throws NotImplementedException.
-            throw new NotImplementedException();
+            // Only the headers are awaited, so the body is streamed to the file, not held in memory.
+            var response = await m_Client.SendAsync(httpRequestMessage, HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false);
+            if (response.IsSuccessStatusCode)
+            {
+                using (var file = File.Create(path))
+                {
+                    await response.Content.CopyToAsync(file).ConfigureAwait(false);
+                }
+            }
+            return response;
         }
 
         /// <inheritdoc/>

@@ -304,12 +304,12 @@ namespace Unity.Reflect
             return default;
         }
 
-        public static string ProjectServerAddress(RegionUtils.Provider provider, Protocol protocol = Protocol.GRPC)
+        public static string ProjectServerAddress(RegionUtils.Provider provider, Protocol protocol = Protocol.Grpc)
         {
             return ProjectServerAddress(provider, Utils.CloudConfiguration.GetEnvironment(), protocol);
         }
 
-        public static string ProjectServerAddress(RegionUtils.Provider provider, CloudEnvironment environment, Protocol protocol = Protocol.GRPC)
+        public static string ProjectServerAddress(RegionUtils.Provider provider, CloudEnvironment environment, Protocol protocol = Protocol.Grpc)
         {
             return CloudConfiguration.ProjectServerAddress(provider, environment, protocol);
         }
@@ -318,11 +318,11 @@ namespace Unity.Reflect
         {
 
             public static string ProjectServerAddress(
-                RegionUtils.Provider provider, CloudEnvironment environment, Protocol protocol = Protocol.GRPC)
+                RegionUtils.Provider provider, CloudEnvironment environment, Protocol protocol = Protocol.Grpc)
             {
                 // The dev environment takes its address from a system environment setting rather
                 // than from provider and protocol.
-                if (environment == CloudEnvironment.ENV_DEV)
+                if (environment == CloudEnvironment.Development)
                 {
                     if (!Uri.TryCreate(Utils.CloudConfiguration.GetEnvFromSystemEnv(), UriKind.Absolute, out Uri envURI))
                         throw new NotSupportedException("Invalid URL provided");
@@ -335,12 +335,12 @@ namespace Unity.Reflect
 
                 // Each protocol has its own default port: gRPC 10010, HTTP 8080 with a "web."
                 // prefix on the service name, and gRPC-Web 5555.
-                if (protocol == Protocol.HTTP)
+                if (protocol == Protocol.Http)
                 {
                     serviceName = "web." + serviceName;
                     defaultPort = 8080;
                 }
-                else if (protocol == Protocol.GRPC_WEB)
+                else if (protocol == Protocol.GrpcWeb)
                 {
                     defaultPort = 5555;
                 }
@@ -348,7 +348,7 @@ namespace Unity.Reflect
                 return Utils.CloudConfiguration.GetServiceAddress(provider, environment, serviceName, defaultPort, "project");
             }
 
-            public static string ProjectServerAddress(RegionUtils.Provider provider, Protocol protocol = Protocol.GRPC)
+            public static string ProjectServerAddress(RegionUtils.Provider provider, Protocol protocol = Protocol.Grpc)
             {
                 return ProjectServerAddress(provider, Utils.CloudConfiguration.GetEnvironment(), protocol);
             }

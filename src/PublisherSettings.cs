@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Threading.Tasks;
-using Unity.Reflect.Services.Clients.Grpc;
 using Unity.Reflect.Utils;
 
 namespace Unity.Reflect
@@ -121,7 +120,7 @@ namespace Unity.Reflect
         {
             UnityUser user;
             UnityProject project;
-            if (ProtocolConfiguration.GetPublisherProtocol() == Utils.Protocol.gRPC)
+            if (ProtocolConfiguration.GetPublisherProtocol() == Utils.Protocol.Grpc)
             {
                 using (var projectServerClient = new ProjectServerGrpcClient(RegionUtils.GetProvider(), "REFLECT_PUBLISHER"))
                 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Unity.Reflect.Model;
 using Unity.Reflect.Source;
 using Unity.Reflect.Utils;
-using Unity.Reflect.Utils.Extensions;
 
 namespace Unity.Reflect.Data {
     /// <summary>

@@ -26,6 +26,7 @@ namespace Unity.Reflect.Model
         /// The log has no identity of its own, so the data interface is given the none id.
         /// </summary>
         IdData IData.Id => SyncId.None.ToData();
+        string IData.Name => string.Empty;
 
         [DebuggerNonUserCode]
         public static MessageParser<ManifestLog> Parser => _parser;

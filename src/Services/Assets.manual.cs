@@ -4,7 +4,6 @@ using System;
 using System.Diagnostics;
 using Unity.Reflect.Internal;
 using Unity.Reflect.Model;
-using Unity.Reflect.Serialization;
 using Unity.Reflect.Utils;
 
 namespace Unity.Reflect.Services

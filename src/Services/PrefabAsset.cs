@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Unity.Reflect;
 using Unity.Reflect.Internal;
 using Unity.Reflect.Model;
-using Unity.Reflect.Serialization;
 using Unity.Reflect.Utils;
 
 namespace Unity.Reflect.Services

@@ -1,0 +1,10 @@
+namespace Unity.Reflect.Utils
+{
+    /// <summary>
+    /// Compression of gRPC messages, numbered as gRPC numbers its algorithms.
+    /// </summary>
+    enum CompressionAlgorithm
+    {
+        Gzip = 2
+    }
+}
