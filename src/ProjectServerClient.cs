@@ -189,7 +189,7 @@ namespace Unity.Reflect
                 response = LoadCachedResponse<ListViewerProjectsResponse>(cacheFileName) ?? new ListViewerProjectsResponse();
                 status = UnityProjectCollection.StatusOption.ComplianceError;
             }
-            catch (AuthenticationException)
+            catch (Exception e) when (e is AuthenticationException || e is UnauthorizedException)
             {
                 response = LoadCachedResponse<ListViewerProjectsResponse>(cacheFileName) ?? new ListViewerProjectsResponse();
                 status = UnityProjectCollection.StatusOption.AuthenticationError;

@@ -64,16 +64,15 @@ namespace Unity.Reflect
         }
         
         /// <summary>
-        /// The try only covers synchronous failures when the call starts. Faults on the returned
-        /// task, which is not awaited here, come through as the raw RpcException, and GetUserInfo's
-        /// ConnectionException fallback does not catch that.
+        /// The call is awaited inside the try, so its failures are mapped below and a transient
+        /// one reaches GetUserInfo's ConnectionException fallback.
         /// </summary>
-        internal override Task<UserInfo> GetUserInfoCore(string token)
+        internal override async Task<UserInfo> GetUserInfoCore(string token)
         {
             try
             {
                 var client = new AuthenticationServiceClient(CreateServiceCallInvoker(token));
-                return client.GetUserInfoAsync(new Empty()).ResponseAsync;
+                return await client.GetUserInfoAsync(new Empty()).ResponseAsync.ConfigureAwait(false);
             }
             catch (RpcException e)
             {

@@ -595,7 +595,7 @@ namespace Unity.Reflect.Services.Client.Player
             var request = new GetNodesRequest()
             {
                 ProjectId = m_Project.ProjectId,
-                Version = options.Version,
+                Version = options.Version ?? string.Empty,
                 Depth = options.Depth
             };
 
