@@ -469,11 +469,11 @@ namespace Unity.Reflect.Services.Client.Player
             {
                 foreach (Delegate existingHandler in m_ManifestUpdated.GetInvocationList())
                 {
-                    m_ManifestUpdated -= (EventHandler<ManifestUpdatedEventArgs>)existingHandler;
+                    ManifestUpdated -= (EventHandler<ManifestUpdatedEventArgs>)existingHandler;
                 }
             }
-            // Removing handlers from m_ManifestUpdated directly skips the event's remove accessor,
-            // so a running observe loop is not stopped here.
+            // Removing the handlers through the event's remove accessor stops a running observe
+            // loop once the last one is gone.
             m_IsDisposed = true;
         }
     }
