@@ -45,9 +45,15 @@ namespace Unity.Reflect.Utils
         /// </summary>
         public static Metadata AddTraceHeaders(this Metadata metadata)
         {
-            metadata.Add("traceparent", $"00-{Guid.NewGuid():N}-{Guid.NewGuid().ToString("N").Substring(16)}-01");
+            metadata.Add("traceparent", NewTraceParent());
             return metadata;
         }
+
+        /// <summary>
+        /// A W3C traceparent value with a new trace id and parent id, shared by the gRPC and HTTP
+        /// calls.
+        /// </summary>
+        internal static string NewTraceParent() => $"00-{Guid.NewGuid():N}-{Guid.NewGuid().ToString("N").Substring(16)}-01";
 
         /// <summary>
         /// True for failures that can pass when the call is made again: the service unreachable,

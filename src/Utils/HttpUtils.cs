@@ -15,7 +15,7 @@ namespace Unity.Reflect.Utils
         /// </summary>
         public static void AddReflectHeaders(this HttpRequestMessage request, string appId = null)
         {
-            request.Headers.Add("traceparent", $"00-{Guid.NewGuid():N}-{Guid.NewGuid().ToString("N").Substring(16)}-01");
+            request.Headers.Add("traceparent", GrpcUtils.NewTraceParent());
             request.Headers.Add("X-ReflectModel-Version", ProtobufVersioning.Version.ToString());
             if (!string.IsNullOrEmpty(appId))
             {
