@@ -27,9 +27,9 @@ namespace CloudServer
             return server;
         }
 
-        internal static string BearerToken(Metadata headers)
+        /// <summary>The token of an "authorization" header value, or null when it carries none.</summary>
+        internal static string BearerToken(string value)
         {
-            var value = headers.FirstOrDefault(h => string.Equals(h.Key, "authorization", StringComparison.OrdinalIgnoreCase))?.Value;
             const string k_Prefix = "Bearer ";
             return value != null && value.StartsWith(k_Prefix, StringComparison.OrdinalIgnoreCase) ? value.Substring(k_Prefix.Length).Trim() : null;
         }
@@ -38,7 +38,7 @@ namespace CloudServer
         {
             try
             {
-                return Task.FromResult(action(state.Authenticate(BearerToken(context.RequestHeaders))));
+                return Task.FromResult(action(state.Authenticate(BearerToken(context.RequestHeaders.GetValue("authorization")))));
             }
             catch (StandInException e)
             {

@@ -4,7 +4,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Grpc.Core;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
 
 namespace CloudServer
 {
@@ -57,6 +64,38 @@ namespace CloudServer
                 standIn.Dispose();
                 throw;
             }
+        }
+
+        /// <summary>
+        /// Starts an HTTP server on 127.0.0.1 (0 picks a free port) with the routes map adds and
+        /// Kestrel's body limit unless one is given; it logs nothing and leaves Ctrl+C to the program.
+        /// </summary>
+        internal static WebApplication StartWeb(int port, long? maxRequestBodySize, Action<WebApplication> map)
+        {
+            var builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions
+            {
+                Args = new[] { "--hostBuilder:reloadConfigOnChange=false" },
+                ContentRootPath = AppContext.BaseDirectory
+            });
+            builder.Logging.ClearProviders();
+            builder.Services.AddSingleton<IHostLifetime, QuietLifetime>();
+            builder.WebHost.ConfigureKestrel(o =>
+            {
+                o.Listen(IPAddress.Loopback, port);
+                if (maxRequestBodySize.HasValue)
+                    o.Limits.MaxRequestBodySize = maxRequestBodySize;
+            });
+            var app = builder.Build();
+            map(app);
+            app.StartAsync().GetAwaiter().GetResult();
+            return app;
+        }
+
+        sealed class QuietLifetime : IHostLifetime
+        {
+            public Task WaitForStartAsync(CancellationToken cancellationToken) => Task.CompletedTask;
+
+            public Task StopAsync(CancellationToken cancellationToken) => Task.CompletedTask;
         }
 
         public void Dispose()

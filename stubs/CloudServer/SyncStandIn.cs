@@ -3,14 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using Grpc.Core;
 using Microsoft.AspNetCore.Builder;
-using Microsoft.AspNetCore.Hosting;
-using Microsoft.AspNetCore.Hosting.Server;
-using Microsoft.AspNetCore.Hosting.Server.Features;
-using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging;
 using Unity.Reflect.Services;
 using Unity.Reflect.Utils;
 
@@ -77,24 +71,13 @@ namespace CloudServer
 
         string StartHttp(SyncStore store, int port, LocalActivities activities)
         {
-            var builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions
+            var app = StandIn.StartWeb(port, k_MaxReceiveMessageLength, web =>
             {
-                Args = new[] { "--hostBuilder:reloadConfigOnChange=false" },
-                ContentRootPath = AppContext.BaseDirectory
+                SyncHttp.Map(web, store);
+                activities?.Map(web);
             });
-            builder.Logging.ClearProviders();
-            builder.WebHost.ConfigureKestrel(o =>
-            {
-                o.Listen(IPAddress.Loopback, port);
-                o.Limits.MaxRequestBodySize = k_MaxReceiveMessageLength;
-            });
-            var app = builder.Build();
-            SyncHttp.Map(app, store);
-            activities?.Map(app);
-            app.StartAsync().GetAwaiter().GetResult();
             m_Apps.Add(app);
-            var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
-            return address.Replace("localhost", "127.0.0.1").TrimEnd('/');
+            return app.Urls.First().TrimEnd('/');
         }
 
         /// <summary>Keys of the committed manifest as PersistentKey strings ("&lt;[SyncMesh][id]&gt;"), from the sync server, else from the local service.</summary>
