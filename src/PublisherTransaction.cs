@@ -200,6 +200,7 @@ namespace Unity.Reflect
             {
                 task.Wait(500);
             }
+            task.Wait();
         }
 
         /// <summary>

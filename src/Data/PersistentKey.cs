@@ -100,7 +100,7 @@ namespace Unity.Reflect.Data
         /// Checks if the key is the equal to another one.
         /// </summary>
         /// <param name="other">The other key to check equality for.</param>
-        public bool Equals(PersistentKey other) => string.Equals(typeName, other.typeName, StringComparison.InvariantCulture) && string.Equals(name, other.name, StringComparison.InvariantCulture);
+        public bool Equals(PersistentKey other) => string.Equals(typeName, other.typeName, StringComparison.Ordinal) && string.Equals(name, other.name, StringComparison.Ordinal);
 
         /// <summary>
         /// Checks if the key is the equal to another one.

@@ -77,10 +77,13 @@ namespace Unity.Reflect.Utils
             }
             finally
             {
-                // Releasing after the loop leaves a narrow window: an entry queued after the last
-                // TryDequeue but before this release can wait until the next log call starts a
-                // runner.
                 m_Semaphore.Release();
+                // An entry queued after the last TryDequeue but before the release gets a runner
+                // here, as no later log call may come.
+                if (!m_LogQueue.IsEmpty && m_Semaphore.Wait(0))
+                {
+                    Task.Run(LogWriterRunner);
+                }
             }
         }
 

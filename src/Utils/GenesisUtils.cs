@@ -78,8 +78,8 @@ namespace Unity.Reflect.Utils
 					? "https://cloud-cn.example/product/reflect"
 					: "https://cloud-us.example/products/reflect");
 			}
-			// The redirect address is inserted as is, without escaping.
-			return new Uri($"{GetAddress(provider, Service.Api)}/v1/oauth2/end-session?post_logout_redirect_uri={redirectUrl}");
+			// The redirect address is escaped, so its own query stays inside the parameter.
+			return new Uri($"{GetAddress(provider, Service.Api)}/v1/oauth2/end-session?post_logout_redirect_uri={Uri.EscapeDataString(redirectUrl.AbsoluteUri)}");
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using Google.Protobuf;
@@ -47,9 +48,8 @@ namespace Unity.Reflect.Utils
         // compiler generated from HashCode = data
         public override int GetHashCode()
         {
-            // EqualityComparer<byte[]>.Default uses reference identity, so two equal hashes can
-            // give different hash codes, even though Equals compares content.
-            return -1799801308 + EqualityComparer<byte[]>.Default.GetHashCode(m_Bytes);
+            // Computed from the bytes, as Equals compares them.
+            return -1799801308 + StructuralComparisons.StructuralEqualityComparer.GetHashCode(m_Bytes);
         }
 
         // returns hex encoded lower case string
@@ -72,9 +72,8 @@ namespace Unity.Reflect.Utils
     {
         public static MD5Hash MD5Hash(this string value)
         {
-            // Characters outside ASCII all encode as '?', so strings differing only in such
-            // characters get the same hash.
-            return MD5Hash(System.Text.Encoding.ASCII.GetBytes(value));
+            // UTF-8 keeps every character apart, and ASCII text keeps the bytes it had.
+            return MD5Hash(System.Text.Encoding.UTF8.GetBytes(value));
         }
 
         public static MD5Hash MD5Hash(this byte[] value)

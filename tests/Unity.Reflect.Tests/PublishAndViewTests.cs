@@ -56,21 +56,42 @@ namespace Unity.Reflect.Tests
             UseProtocol(false);
             var client = Publisher.OpenClient("Walls", "rules", await Settings());
             Assert.IsType<NoTransactionPendingException>(Record.Exception(() => { client.Send(ModelDataTests.Texture()); }));
-            client.StartTransaction();
+            var transaction = client.StartTransaction();
             Assert.Throws<PublisherClientAlreadyAttachedException>(() => client.StartTransaction());
             Assert.Throws<TransactionPendingException>(() => client.CloseAndWait());
             client.CommitTransaction();
+            Assert.Throws<TransactionClosedException>(() => transaction.Commit());
             client.CloseAndWait();
             Assert.Throws<NoTransactionPendingException>(() => client.CommitTransaction());
         }
 
-        static async Task<(IPlayerClient player, IEnumerable<ManifestAsset> manifests)> View(bool http, params string[] sources)
+        /// <summary>
+        /// The library's HTTP client, keeping the cancellation token of the last observe request.
+        /// </summary>
+        sealed class ObservedHttpClient : IRestHttpClient
+        {
+            readonly DotnetRestHttpClient m_Client = new DotnetRestHttpClient();
+            internal CancellationToken ObserveToken;
+
+            public Task<HttpResponseMessage> RequestAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                if (request.RequestUri.AbsolutePath.EndsWith("/observe"))
+                    ObserveToken = cancellationToken;
+                return m_Client.RequestAsync(request, cancellationToken);
+            }
+
+            public Task<HttpResponseMessage> DownloadFileToDisk(HttpRequestMessage request, string path, CancellationToken cancellationToken) => m_Client.DownloadFileToDisk(request, path, cancellationToken);
+            public string Serialize(object content) => m_Client.Serialize(content);
+            public T Deserialize<T>(string content) => m_Client.Deserialize<T>(content);
+        }
+
+        static async Task<(IPlayerClient player, IEnumerable<ManifestAsset> manifests)> View(bool http, string source, IRestHttpClient httpClient = null)
         {
             var projectServer = Server(true);
             var (user, project) = await UserAndProject(projectServer);
-            var player = Player.CreateClient(project, user, projectServer, await projectServer.CreateAccessToken(project, Alice), new DotnetRestHttpClient());
+            var player = Player.CreateClient(project, user, projectServer, await projectServer.CreateAccessToken(project, Alice), httpClient ?? new DotnetRestHttpClient());
             Assert.Equal(http ? Protocol.Http : Protocol.Grpc, player.Protocol);
-            return (player, (await player.GetManifestsAsync()).Where(m => sources.Contains(m.SourceId)));
+            return (player, (await player.GetManifestsAsync()).Where(m => m.SourceId == source));
         }
 
         [Theory, InlineData(false), InlineData(true)]
@@ -81,8 +102,8 @@ namespace Unity.Reflect.Tests
             var source = $"view-{http}";
             Publish(settings, source, Models());
 
-            var (player, manifests) = await View(http, source);
-            using var disposing = player;
+            var httpClient = new ObservedHttpClient();
+            var (player, manifests) = await View(http, source, httpClient);
             var manifest = manifests.Single().Manifest;
             var models = await Task.WhenAll(manifest.Content.Select(e => player.GetSyncModelAsync(e.Key, source, e.Value.Hash)));
             Assert.Equal(Keys(Models()), Keys(models));
@@ -102,6 +123,25 @@ namespace Unity.Reflect.Tests
             var nodes = await player.GetNodesAsync(null, new GetNodesOptions(), CancellationToken.None);
             Assert.Contains(new SyncId("i3"), nodes.SyncNodes.Single(n => n.IsRoot).NodeInstanceIds);
             Assert.Contains(PersistentKey.GetKey<SyncObjectInstance>("i3"), nodes.SyncManifests.Single(m => m.SourceId == source).Content.Keys);
+
+            // Disposing the viewer while a handler listens stops the HTTP observe requests.
+            player.Dispose();
+            Assert.Equal(http, httpClient.ObserveToken.IsCancellationRequested);
+        }
+
+        [Fact]
+        public async Task HttpConnectionTakesTheFirstAddressThatAnswersWithoutWaitingForTheOthers()
+        {
+            using var projectServer = Server(true);
+            var (_, project) = await UserAndProject(projectServer);
+            var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            silent.Start();
+            var host = project.Host;
+            var addresses = host.HttpEndpointAddresses.Prepend($"127.0.0.1:{((System.Net.IPEndPoint)silent.LocalEndpoint).Port}");
+            var manager = new ClientManagerHttp(new UnityProjectHost(host.ServerId, host.ServerName, host.EndpointAddresses, addresses, host.SyncServerAccessToken, host.IsTlsEnabled), new DotnetRestHttpClient());
+            await manager.ConnectAsync().WaitAsync(k_Wait);
+            Assert.Equal($"http://{host.HttpEndpointAddresses.First()}", manager.Address);
+            silent.Stop();
         }
 
         [Fact]
@@ -140,6 +180,12 @@ namespace Unity.Reflect.Tests
             for (var i = 0; i < 100 && activity == null; ++i, await Task.Delay(50))
                 activity = JsonConverter.Deserialize<List<Activity>>(await ActivityProvider.GetAllActivities())?.SingleOrDefault(a => a.SourceId == "local");
             Assert.Equal((Tower, "AwaitingCancellation"), (activity.ProjectId, activity.CancelState));
+
+            // Parsing counts for 70 % of the progress until the commit is processed.
+            client.ReportProgress(50);
+            for (var i = 0; i < 100 && activity.Progress != 35; ++i, await Task.Delay(50))
+                activity = JsonConverter.Deserialize<List<Activity>>(await ActivityProvider.GetAllActivities()).Single(a => a.SourceId == "local");
+            Assert.Equal(35, activity.Progress);
 
             using var http = new HttpClient();
             var info = ServiceUtils.ReadLocalServiceInfo();

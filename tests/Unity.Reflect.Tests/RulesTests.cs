@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Grpc.Core;
@@ -26,6 +28,15 @@ namespace Unity.Reflect.Tests
             Assert.NotEqual(key, PersistentKey.GetKey<SyncMaterial>("wall"));
             Assert.True(key.IsKeyFor<SyncMesh>());
             Assert.Equal(key, key.ToData().ToApi());
+        }
+
+        [Fact]
+        public void Md5HashesAreKeyedByTheirBytesAndCoverEveryCharacterOfAText()
+        {
+            var bytes = Enumerable.Range(0, 16).Select(i => (byte)i).ToArray();
+            Assert.Single(new HashSet<MD5Hash> { new MD5Hash(bytes), new MD5Hash(bytes.ToArray()) });
+            Assert.NotEqual("café".MD5Hash(), "cafè".MD5Hash());
+            Assert.Equal(Encoding.ASCII.GetBytes("token").MD5Hash(), "token".MD5Hash());
         }
 
         static ManifestDataEntry Entry(string id, byte hash) =>

@@ -416,8 +416,8 @@ namespace Unity.Reflect.Services.Client
                 {
                     // Dispose managed resources.
                     Disconnect();
-                    // The token source is disposed without cancelling, so a running observe task
-                    // is not told to stop.
+                    // A running observe task is told to stop before its token source goes.
+                    m_ObserveCancellationTokenSource?.Cancel();
                     m_ObserveCancellationTokenSource?.Dispose();
                 }
 

@@ -87,7 +87,7 @@ namespace Unity.Reflect.Services.Client
                             using (var requestMessage = new HttpRequestMessage(HttpMethod.Get, new Uri(new Uri(fullAddress), "/api/serverinfo")))
                             {
                                 HttpUtils.AddReflectHeaders(requestMessage);
-                                var response = await ReflectHttpUtils.GetResponse(m_Client, requestMessage).ConfigureAwait(false);
+                                var response = await ReflectHttpUtils.GetResponse(m_Client, requestMessage, abortHealthCheckSource.Token).ConfigureAwait(false);
                                 response.EnsureSuccessStatusCode();
                                 var content = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 

@@ -342,15 +342,10 @@ namespace Unity.Reflect.Services.Client
          // Example: baseline 40, parsing 60, processing 0.5 gives 40 + 20 × (0.7 + 0.3 × 0.5) =
          // 57.
          var progress = (int)(m_LastTransactionProgress + delta * (k_ParsingProgressWeight + k_ProcessingProgressWeight * m_ProcessingProgress));
-         // Only Export publishes store and send progress; for other types the value is computed
-         // and then dropped.
-         if (m_Settings.PublishType.Equals(PublishType.Export))
+         m_CurrentProgress = progress;
+         if (m_SupportMonitoring)
          {
-            m_CurrentProgress = progress;
-            if (m_SupportMonitoring)
-            {
-               TryReportActivity(() => ActivityProvider.UpdateActivityProgress(ActivityId, progress));
-            }
+            TryReportActivity(() => ActivityProvider.UpdateActivityProgress(ActivityId, progress));
          }
       }
 

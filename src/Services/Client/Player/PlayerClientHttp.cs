@@ -326,9 +326,10 @@ namespace Unity.Reflect.Services.Client.Player
             {
                 m_ObserveCancellationTokenSource = new CancellationTokenSource();
             }
+            var token = m_ObserveCancellationTokenSource.Token;
             Task.Run(async () => 
-                await StartMonitoringManifestUpdateAsync(m_ObserveCancellationTokenSource.Token).ConfigureAwait(false), 
-                m_ObserveCancellationTokenSource.Token);
+                await StartMonitoringManifestUpdateAsync(token).ConfigureAwait(false), 
+                token);
         }
 
         /// <summary>
