@@ -146,13 +146,13 @@ namespace Unity.Reflect
 
             // The HashSet drops duplicate access codes; for example, an access list of 0, 1, 1
             // yields {View, Publish}. Unknown codes are cast through as undefined enum values.
-            var tmpSet = new HashSet<AccessType>();
+            var accessSet = new HashSet<AccessType>();
             foreach (var access in hostedProject.Project.AccessList)
             {
-                tmpSet.Add((AccessType)access);
+                accessSet.Add((AccessType)access);
             }
 
-            AccessSet = tmpSet;
+            AccessSet = accessSet;
         }
 
         /// <summary>
