@@ -29,12 +29,12 @@ namespace Unity.Reflect
         /// Name of the host, which is the machine name for local projects or a custom name for cloud projects.
         /// </summary>
         /// <remarks>Reflect assigns names to local projects, so you can only specify this for cloud projects</remarks>
-        public string ServerName { get; } = s_LocalServiceName;
+        public string ServerName { get; } = k_LocalServiceName;
         /// <summary>
         /// This is a const, so the property initializer above and the reset in the private
         /// constructor both use the same literal.
         /// </summary>
-        private const string s_LocalServiceName = "Local";
+        private const string k_LocalServiceName = "Local";
 
         /// <summary>
         /// The access token that the host requires to grant the user access to the project.
@@ -104,7 +104,7 @@ namespace Unity.Reflect
             if (IsLocalService)
             {
                 // A local host always reports the local name, whatever machine name was passed in.
-                ServerName = s_LocalServiceName;
+                ServerName = k_LocalServiceName;
             }
             else if (!EndpointAddresses.Any() && !HttpEndpointAddresses.Any())
             {
