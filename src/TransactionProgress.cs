@@ -18,10 +18,10 @@ namespace Unity.Reflect
         /// The server counts are stored as given. Processed is not checked against total, so
         /// callers computing a ratio must guard against a total of 0.
         /// </summary>
-        internal TransactionProgress(int totalMessageCount, int processedMessageCount)
+        internal TransactionProgress(int totalAssetsCount, int processedAssetsCount)
         {
-            TotalAssetsCount = totalMessageCount;
-            ProcessedAssetsCount = processedMessageCount;
+            TotalAssetsCount = totalAssetsCount;
+            ProcessedAssetsCount = processedAssetsCount;
         }
     }
 }
