@@ -163,8 +163,8 @@ namespace Unity.Reflect.Data
         internal static PersistentKey Decode(string str)
         {
             // A string with no ';' throws IndexOutOfRangeException.
-            var s = str.Split(';');
-            return new PersistentKey(s[0], s[1]);
+            var parts = str.Split(';');
+            return new PersistentKey(parts[0], parts[1]);
         }
     }
 }
