@@ -29,11 +29,11 @@ namespace Unity.Reflect.IO
             var isolatedStorageFile = IsolatedStorageFile.GetUserStoreForAssembly();
             try
             {
-                using (var sr = isolatedStorageFile.OpenFile(fileName, FileMode.Open))
+                using (var stream = isolatedStorageFile.OpenFile(fileName, FileMode.Open))
                 {
                     using (var memoryStream = new MemoryStream())
                     {
-                        sr.CopyTo(memoryStream);
+                        stream.CopyTo(memoryStream);
                         return memoryStream.ToArray();
                     }
                 }
@@ -56,11 +56,11 @@ namespace Unity.Reflect.IO
             var isolatedStorageFile = IsolatedStorageFile.GetUserStoreForAssembly();
             // OpenOrCreate does not truncate, so the length is set to zero before writing;
             // otherwise a shorter write would leave old bytes at the end.
-            using (var sr = isolatedStorageFile.OpenFile(fileName, FileMode.OpenOrCreate))
+            using (var stream = isolatedStorageFile.OpenFile(fileName, FileMode.OpenOrCreate))
             {
-                using (var bw = new BinaryWriter(sr))
+                using (var bw = new BinaryWriter(stream))
                 {
-                    sr.SetLength(0);
+                    stream.SetLength(0);
                     bw.Write(bytes);
                 }
             }
