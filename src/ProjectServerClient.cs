@@ -119,8 +119,8 @@ namespace Unity.Reflect
             ListSyncServersResponse remoteServersInfos = await ListSyncServersAsync(user.AccessToken).ConfigureAwait(false);
             SyncServer remoteServerInfo = remoteServersInfos.Servers.Single(s => s.ServerId == serverId);
 
-            SyncServerAccessTokenResponse remoteServerInfoResponse = await GetSyncServerAccessTokenAsync(user.AccessToken, remoteServerInfo.ServerId, ProjectAccessType.PublishProject).ConfigureAwait(false);
-            return new UnityProjectHost(remoteServerInfo, remoteServerInfoResponse.Token);
+            SyncServerAccessTokenResponse accessTokenResponse = await GetSyncServerAccessTokenAsync(user.AccessToken, remoteServerInfo.ServerId, ProjectAccessType.PublishProject).ConfigureAwait(false);
+            return new UnityProjectHost(remoteServerInfo, accessTokenResponse.Token);
         }
 
         internal async Task<bool> IsProjectAccessible(UnityUser user, string projectId)
