@@ -86,7 +86,6 @@ namespace Unity.Reflect
             RefreshToken = accessTokenResponse.RefreshToken;
             CloudServicesAccessToken = accessTokenResponse.CloudServicesAccessToken;
             SyncServiceAccessToken = accessTokenResponse.SyncServiceAccessToken;
-            // A response value of 0 seconds gives TimeSpan.Zero. For example, 3600 gives one hour.
             AccessTokenExpiry = TimeSpan.FromSeconds(accessTokenResponse.AccessTokensExpireInSeconds);
             FloatingSeatDuration = TimeSpan.FromSeconds(accessTokenResponse.FloatingSeatKeepAliveInterval);
             // The user is derived from the response's user info with an empty token string.

@@ -64,20 +64,14 @@ namespace Unity.Reflect
         #region IDisposable Support
         public void Dispose()
         {
-            // Disposing true releases the HttpClient; SuppressFinalize is then called, although
-            // this class declares no finalizer.
             Dispose(true);
             GC.SuppressFinalize(this);
         }
 
         protected virtual void Dispose(bool disposing)
         {
-            // The flag makes repeated Dispose calls no-ops, so the HttpClient is disposed at most
-            // once.
             if (!m_Disposed)
             {
-                // The HttpClient is a managed object, so it is only touched on the explicit
-                // Dispose path.
                 if (disposing)
                 {
                     m_Client.Dispose();

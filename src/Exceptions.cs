@@ -100,7 +100,6 @@ namespace Unity.Reflect
         /// </summary>
         internal ModelTooLargeException(string modelName, PersistentKey modelKey, int modelSize, int maximumSize)
         {
-            // Data.Add throws on a duplicate key, so each key is added exactly once.
             Data.Add(nameof(ModelName), modelName);
             Data.Add(nameof(ModelKey), modelKey);
             // Sizes are in bytes, and the model size is expected to exceed the maximum.

@@ -151,8 +151,6 @@ namespace Unity.Reflect
             catch (ConnectionException)
             {
                 userInfoResponse = LoadCachedResponse<UserInfo>(cacheFileName);
-                // With no cached copy the original connection exception is rethrown with its stack
-                // intact.
                 if (userInfoResponse == null)
                     throw;
             }

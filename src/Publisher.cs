@@ -38,7 +38,6 @@ namespace Unity.Reflect
                 // The null check covers a throw from the constructor itself, when there is nothing
                 // to dispose.
                 client?.Dispose();
-                // A bare throw rethrows the original exception and keeps its stack trace.
                 throw;
             }
         }

@@ -248,8 +248,6 @@ namespace Unity.Reflect
                 var status = await PublisherClientInternal
                     .CommitTransactionAsync(OnProgress, cancellationToken).ConfigureAwait(false);
 
-                // The default case sits before Succeeded on purpose; case order in a C# switch
-                // does not change the match, so only Succeeded falls through without throwing.
                 switch (status)
                 {
                     case TransactionStatus.Aborted:

@@ -161,8 +161,6 @@ namespace Unity.Reflect
         /// </summary>
         internal static DateTime ExtractLastPublishedDate(HostedProject hostedProject)
         {
-            // Ordering ascending and taking the last element amounts to taking the maximum. For
-            // example, dates of 3 May and 1 June give 1 June.
             var orderedDates = hostedProject.SourceList.Select(s => s.LastPublished.ToDateTime()).OrderBy(dt => dt);
             return orderedDates.LastOrDefault();
         }

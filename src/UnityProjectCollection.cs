@@ -64,10 +64,6 @@ namespace Unity.Reflect
         /// An enumerator object used to enumerate the objects contained in the collection
         /// </summary>
         public IEnumerator<UnityProject> GetEnumerator() => m_UnityProjects.GetEnumerator();
-        /// <summary>
-        /// The non-generic enumerator forwards to the generic one, so both walk the same copied
-        /// list.
-        /// </summary>
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

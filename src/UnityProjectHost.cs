@@ -18,11 +18,6 @@ namespace Unity.Reflect
         /// The local host automatically assigns the ID for projects on that server. The server ID matches its assigned ID.
         /// </summary>
         public string ServerId { get; } = s_LocalServiceId;
-        /// <summary>
-        /// ServerId above is initialized from this static field, which is declared after it. Static
-        /// fields are initialized before any instance is created, so ServerId still receives the
-        /// local id.
-        /// </summary>
         private static readonly string s_LocalServiceId = Guid.Empty.ToString();
 
         /// <summary>
@@ -30,10 +25,6 @@ namespace Unity.Reflect
         /// </summary>
         /// <remarks>Reflect assigns names to local projects, so you can only specify this for cloud projects</remarks>
         public string ServerName { get; } = k_LocalServiceName;
-        /// <summary>
-        /// This is a const, so the property initializer above and the reset in the private
-        /// constructor both use the same literal.
-        /// </summary>
         private const string k_LocalServiceName = "Local";
 
         /// <summary>

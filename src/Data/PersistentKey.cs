@@ -137,10 +137,6 @@ namespace Unity.Reflect.Data
         /// <param name="k2">The second key.</param>
         public static bool operator !=(PersistentKey k1, PersistentKey k2) => !(k1 == k2);
 
-        /// <summary>
-        /// Null fields contribute 0. unchecked lets the multiply by 397 wrap instead of throwing in
-        /// checked builds.
-        /// </summary>
         public override int GetHashCode()
         {
             unchecked
