@@ -17,10 +17,7 @@ namespace Unity.Reflect.Services.Client
     /// </summary>
     class ClientManagerGrpc : IDisposable
     {
-        /// <summary>
-        /// 134217728 bytes is 128 * 1024 * 1024, the same limit as the two constants below.
-        /// </summary>
-        public static int MaxSendMessageLength { get; } = 134217728; // 128MB
+        public static int MaxSendMessageLength { get; } = k_MaxSendMessageLength;
         const int k_DefaultMaxReceiveMessageLength = 134217728; // 128MB
         const int k_MaxSendMessageLength = 134217728; // 128MB
         CancellationTokenSource m_ObserveCancellationTokenSource;

@@ -610,7 +610,7 @@ namespace Unity.Reflect.Services.Client
         public async Task RemoveObjectInstance(IdData instanceId, CancellationToken cancellationToken = default)
         {
             // Object instances are removed at this fixed asset type index in the path.
-            const int objectInstanceIndex = 5;
+            const int objectInstanceIndex = (int)Asset.ContentOneofCase.Instance;
             var encodedId = StringUtils.Base64Encode(instanceId.Value);
             var endpoint = $"/api/sessions/{m_SessionId}/assets/{objectInstanceIndex}/{encodedId}";
             using (var requestMessage = new HttpRequestMessage(HttpMethod.Delete,
