@@ -42,9 +42,9 @@ namespace Unity.Reflect.Services.Client
         /// Meters has no case and falls to UnitNone, which ToApi maps back to Meters, so the round
         /// trip holds for every listed unit.
         /// </summary>
-        public static Services.UnitConversion ToGrpc(this LengthUnit unitConversion)
+        public static Services.UnitConversion ToGrpc(this LengthUnit lengthUnit)
         {
-            switch (unitConversion)
+            switch (lengthUnit)
             {
                 case LengthUnit.Feet:
                     return Services.UnitConversion.UnitFeetToMeter;
@@ -91,9 +91,9 @@ namespace Unity.Reflect.Services.Client
             }
         }
 
-        public static AxisInversion ToApi(this Services.AxisConversion axisInversion)
+        public static AxisInversion ToApi(this Services.AxisConversion axisConversion)
         {
-            switch (axisInversion)
+            switch (axisConversion)
             {
                 case Services.AxisConversion.AxisFlipYZ:
                     return AxisInversion.FlipYZ;
