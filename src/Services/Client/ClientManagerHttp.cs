@@ -123,9 +123,9 @@ namespace Unity.Reflect.Services.Client
                 // An empty address list also ends here, with an empty AggregateException.
                 if (!validHealthCheck.HasValue)
                 {
-                    var innerMessage = $"Connection to the server [{m_Host.ServerName}] failed, none of the following addresses could be reached: [{string.Join(", ", endpointAddresses)}]";
-                    Logger.Fatal(innerMessage);
-                    throw new ConnectionException(innerMessage, new AggregateException(innerExceptions.Values));
+                    var errorMessage = $"Connection to the server [{m_Host.ServerName}] failed, none of the following addresses could be reached: [{string.Join(", ", endpointAddresses)}]";
+                    Logger.Fatal(errorMessage);
+                    throw new ConnectionException(errorMessage, new AggregateException(innerExceptions.Values));
                 }
 
                 // Address keeps the scheme, so it is ready to be used as a base URI.

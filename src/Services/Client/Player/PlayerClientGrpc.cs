@@ -441,7 +441,7 @@ namespace Unity.Reflect.Services.Client.Player
         [Obsolete]
         MeshAsset GetMeshAsset(ModelDataRequest request)
         {
-            MeshAsset ret;
+            MeshAsset meshAsset;
             // Blocks on the chunked download. Waiting throws AggregateException, so the first
             // inner exception is rethrown to match the unchunked path.
             if (m_ClientManager.ServerInfo.Capabilities.MeshChunking)
@@ -450,7 +450,7 @@ namespace Unity.Reflect.Services.Client.Player
                 {
                     var task = GetMeshInChunksAsync(request, CancellationToken.None);
                     task.Wait();
-                    ret = task.Result;
+                    meshAsset = task.Result;
                 }
                 catch (AggregateException e)
                 {
@@ -459,10 +459,10 @@ namespace Unity.Reflect.Services.Client.Player
             }
             else
             {
-                ret = m_ClientManager.Client.GetMesh(request, headers: null);
+                meshAsset = m_ClientManager.Client.GetMesh(request, headers: null);
             }
 
-            return ret;
+            return meshAsset;
         }
 
         [Obsolete]
@@ -506,19 +506,19 @@ namespace Unity.Reflect.Services.Client.Player
         /// </summary>
         Asset GetChunkedAsset(ModelDataRequest request)
         {
-            Asset ret;
+            Asset asset;
             try
             {
                 var task = GetChunkedAssetAsync(request, CancellationToken.None);
                 task.Wait();
-                ret = task.Result;
+                asset = task.Result;
             }
             catch (AggregateException e)
             {
                 throw e.InnerExceptions.First();
             }
 
-            return ret;
+            return asset;
         }
 
         public Task DownloadSyncModelAsync(PersistentKey key, string sourceId, string hash, string path, CancellationToken token)

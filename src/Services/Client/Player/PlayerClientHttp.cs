@@ -147,10 +147,10 @@ namespace Unity.Reflect.Services.Client.Player
                 var response = await ExecuteWithRetries(() => m_Client.GetResponse(requestMessage), m_RetryPolicy, cancellationToken).ConfigureAwait(false);
                 response.EnsureSuccessStatusCode();
                 var content = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                var manifestsResponse = m_Client.Deserialize<ProjectSourcesResponseJSON>(content);
+                var sourcesResponse = m_Client.Deserialize<ProjectSourcesResponseJSON>(content);
                 // Fetches every source's manifest concurrently; one failure faults the whole
                 // result, and a project with no sources yields an empty sequence.
-                return await Task.WhenAll(manifestsResponse.Sources.Select(s => GetManifestAsync(s.SourceId, options, cancellationToken))).ConfigureAwait(false);
+                return await Task.WhenAll(sourcesResponse.Sources.Select(s => GetManifestAsync(s.SourceId, options, cancellationToken))).ConfigureAwait(false);
             }
         }
 
