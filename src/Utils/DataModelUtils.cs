@@ -20,13 +20,13 @@ namespace Unity.Reflect.Utils
 		{
 			// The message type is chosen from the key, so the buffer must hold data of the type
 			// the key names.
-			var t = (Google.Protobuf.IMessage)System.Activator.CreateInstance(InternalUtils.GetSyncModelDescriptor(key).ModelDataType);
-			IData d;
+			var message = (Google.Protobuf.IMessage)System.Activator.CreateInstance(InternalUtils.GetSyncModelDescriptor(key).ModelDataType);
+			IData data;
 
 			try
 			{
-				t.MergeFrom(buffer, offset, length);
-				d = (IData)t;
+				message.MergeFrom(buffer, offset, length);
+				data = (IData)message;
 			}
 			catch (System.Exception ex)
 			{
@@ -35,9 +35,9 @@ namespace Unity.Reflect.Utils
 				throw new ReflectVersionException(ProtobufVersioning.VersionExceptionMessage(ProtobufVersioning.Version), ex);
 			}
 
-			ProtobufVersioning.CheckVersion<IData>(d);
+			ProtobufVersioning.CheckVersion<IData>(data);
 
-			return d.ToSyncModel();
+			return data.ToSyncModel();
 		}
 	}
 }
