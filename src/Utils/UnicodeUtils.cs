@@ -19,8 +19,7 @@ namespace Unity.Reflect.Utils
         public static string SanitizeUnicodeString(string dirtyName)
         {
             var encodedName = s_Encoding.GetBytes(dirtyName);
-            var sanitizedName = s_Encoding.GetString(encodedName);
-            return sanitizedName;
+            return s_Encoding.GetString(encodedName);
         }
     }
 
