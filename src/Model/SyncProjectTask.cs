@@ -63,7 +63,7 @@ namespace Unity.Reflect.Model
 
         internal ProjectTaskData ToData()
         {
-            ProjectTaskData d = new ProjectTaskData
+            return new ProjectTaskData
             {
                 Id = Id.ToData(),
                 Name = Name,
@@ -77,8 +77,6 @@ namespace Unity.Reflect.Model
                 Cost = Cost,
                 TaskIndex = TaskIndex
             };
-
-            return d;
         }
     }
 }
