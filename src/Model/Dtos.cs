@@ -325,8 +325,8 @@ namespace Unity.Reflect.Model
                 // Cases up to 5 have a deprecated counterpart one lower. Larger cases store -1
                 // there. For example, case 3 stores deprecated 2 and index 3; case 7 stores
                 // deprecated -1 and index 7.
-                var type = (int)value <= 5 ? ((int)value - 1) : -1;
-                AssetTypeDeprecated = (AssetType)type;
+                var enumValue = (int)value <= 5 ? ((int)value - 1) : -1;
+                AssetTypeDeprecated = (AssetType)enumValue;
                 AssetTypeIndex = (int)value;
             }
         }
