@@ -84,7 +84,7 @@ namespace Unity.Reflect.Model
                 data.IsRoot)
                 { GeometricError = data.GeometricError };
             
-            // The two-argument constructor leaves these lists empty, so appending here fills them
+            // The three-argument constructor leaves these lists empty, so appending here fills them
             // in wire order.
             node.NodeInstanceIds.AddRange(data.NodeInstanceIds.Select(SyncId.FromData));
             node.HlodInstanceIds.AddRange(data.HlodInstanceIds.Select(SyncId.FromData));
