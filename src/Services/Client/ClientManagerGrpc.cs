@@ -229,10 +229,10 @@ namespace Unity.Reflect.Services.Client
                     throw new ConnectionException(errorMessage, new AggregateException(innerExceptions.Values));
                 }
 
-                ServerInfo = validHealthCheck.Value.Item2;
+                ServerInfo = validHealthCheck.Value.Response;
                 // A fresh channel is built with message size and gzip options that the probe
                 // channel lacked.
-                InitializeDefaultChannel(validHealthCheck.Value.Item1.Target);
+                InitializeDefaultChannel(validHealthCheck.Value.Channel.Target);
                 Client = new SyncAgent.SyncAgentClient(m_CallInvokerFactory(m_Channel));
 
                 Logger.Info("Successfully connected to Sync Service.");
