@@ -14,7 +14,7 @@ namespace Unity.Reflect
     public class PublisherSettings
     {
         [Obsolete("Use the FromFile method or CommonUI.dll to get your PublisherSettings")]
-        public static PublisherSettings Default => new PublisherSettings((UnityProject) null, (UnityUser) null);
+        public static PublisherSettings Default => new PublisherSettings(null, null);
 
         [DataMember]
         public LengthUnit LengthUnit { get; set; }
